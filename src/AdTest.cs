@@ -18,6 +18,7 @@ public class AdTest : MonoBehaviour
         UnityEngine.Advertisements.Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
 
         AppLovin.SetSdkKey("YOUR_APPLOVIN_SDK_KEY");
+        AppLovin.SetUnityAdListener(gameObject.name);
         AppLovin.InitializeSdk();
         AppLovin.PreloadInterstitial();
         AppLovin.LoadRewardedInterstitial();

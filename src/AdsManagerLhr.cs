@@ -120,6 +120,7 @@ public class AdsManagerLhr : MonoBehaviour
     public void LoadAppLovin(string id)
     {
         AppLovin.SetSdkKey(id);
+        AppLovin.SetUnityAdListener(gameObject.name);
         AppLovin.InitializeSdk();
         AppLovin.PreloadInterstitial();
     }
