@@ -51,10 +51,13 @@ namespace UnityEngine
             Call("Update", b => b.started);
             foreach (var routine in routines.ToArray())
             {
-                if (routine.owner != null && routine.wake > now) continue;
-                bool running = false;
-                if (routine.owner != null) Guard(routine.owner.GetType().Name + " coroutine", () => running = Step(routine));
-                if (!running) routines.Remove(routine);
+                if (routine.owner == null) routines.Remove(routine);
+                else if (routine.wake <= now)
+                {
+                    bool running = false;
+                    Guard(routine.owner.GetType().Name + " coroutine", () => running = Step(routine));
+                    if (!running) routines.Remove(routine);
+                }
             }
             held = null;
             if (level != null)
