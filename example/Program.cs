@@ -21,7 +21,7 @@ public static class Program
         Play(Console.In);
     }
 
-    public static MainMenu BuildMenuScene()
+    public static void BuildMenuScene()
     {
         Engine.Restart();
         new GameObject("AdsManager").AddComponent<AdsManagerLhr>();
@@ -38,7 +38,6 @@ public static class Program
         menu.soundOff = Child("SoundOffButton", children[1]);
         menu.soundOff.SetActive(false);
         menu.levelImages = Enumerable.Range(1, 9).Select(n => Child($"Level{n}Lock", children[2])).ToArray();
-        return menu;
     }
 
     /// <summary>Fills a [SerializeField] field as the inspector does.</summary>
