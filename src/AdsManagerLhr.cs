@@ -306,8 +306,10 @@ public class AdsManagerLhr : MonoBehaviour
     public void ShowBannerAtTop()
     {
         string unitId = AdInitialization.bannerId;
-        // Each call creates a new BannerView and overwrites the field without destroying the
-        // previous one.
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView = new BannerView(unitId, AdSize.Banner, AdPosition.Top);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
@@ -316,6 +318,10 @@ public class AdsManagerLhr : MonoBehaviour
     public void ShowBannerAtBottom()
     {
         string unitId = AdInitialization.bannerId;
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView = new BannerView(unitId, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);

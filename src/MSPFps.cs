@@ -1,6 +1,6 @@
 /// <summary>
 /// The gun's state shared with its reload animation and click: the gun raises reloadanim when it
-/// reloads, and anims and soundss clear it when they react.
+/// reloads, and anims and soundss clear it a frame after they react.
 /// </summary>
 public class MSPFps
 {

@@ -153,9 +153,7 @@ public class MainMenu : MonoBehaviour {
                 }
             case "level7":
                 {
-                    // From here the button tag and the loaded scene differ by one: "level7" loads
-                    // level8, "level8" loads level9, and both "level9" and "level10" load level10.
-                    Application.LoadLevel("level8");
+                    Application.LoadLevel("level7");
                     transform.GetChild(2).gameObject.SetActive(false);
                     transform.GetChild(0).gameObject.SetActive(true);
                     AdsManagerLhr.Instace.ShowNativeLargeTopRight();
@@ -165,7 +163,7 @@ public class MainMenu : MonoBehaviour {
                 }
             case "level8":
                 {
-                    Application.LoadLevel("level9");
+                    Application.LoadLevel("level8");
                     transform.GetChild(2).gameObject.SetActive(false);
                     transform.GetChild(0).gameObject.SetActive(true);
                     AdsManagerLhr.Instace.ShowNativeLargeTopRight();
@@ -175,7 +173,7 @@ public class MainMenu : MonoBehaviour {
                 }
             case "level9":
                 {
-                    Application.LoadLevel("level10");
+                    Application.LoadLevel("level9");
                     transform.GetChild(2).gameObject.SetActive(false);
                     transform.GetChild(0).gameObject.SetActive(true);
                     AdsManagerLhr.Instace.ShowNativeLargeTopRight();

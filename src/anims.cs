@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class anims : MonoBehaviour {
 
+	bool played;
+
 	// Use this for initialization
     void Start()
     {
@@ -9,13 +11,18 @@ public class anims : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Whichever script reads the flag first in a frame clears it, so if anims and soundss both
-        // watch it, only one of them reacts.
+        // The flag is cleared a frame after this reacts, so soundss, which watches it too, sees it
+        // whichever of the two updates first.
         if (MSPFps.reloadanim == true)
         {
-            animation.Play("Reload");
-            MSPFps.reloadanim = false;
+            if (!played)
+                animation.Play("Reload");
+            else
+                MSPFps.reloadanim = false;
+            played = !played;
         }
+        else
+            played = false;
        
 
 	}

@@ -5,6 +5,7 @@ public class soundss : MonoBehaviour
 
     // Use this for initialization
     public AudioClip clik;
+    bool played;
 
     void Start()
     {
@@ -14,12 +15,17 @@ public class soundss : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // This shares MSPFps.reloadanim with anims and clears it too, so the click only plays when
-        // this Update runs before the other reader's.
+        // The flag is cleared a frame after this reacts, so anims, which watches it too, sees it
+        // whichever of the two updates first.
         if (MSPFps.reloadanim == true)
         {
-            audio.PlayOneShot(clik, 0.1f);
-            MSPFps.reloadanim = false;
+            if (!played)
+                audio.PlayOneShot(clik, 0.1f);
+            else
+                MSPFps.reloadanim = false;
+            played = !played;
         }
+        else
+            played = false;
     }
 }

@@ -34,7 +34,7 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    /// <summary>A banner is on screen once loaded, as AdMob's are.</summary>
+    /// <summary>A banner is on screen once loaded, as AdMob's are, until it is destroyed.</summary>
     public class BannerView
     {
         readonly string unitId;
@@ -48,6 +48,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request) => ad.Load(unitId);
         public void Show() => ad.Show(false);
+        public void Destroy() => ad.Destroy();
     }
 
     /// <summary>A native ad is on screen once loaded, until it is destroyed.</summary>

@@ -75,9 +75,9 @@ public class JobTests
     [InlineData("level4", "level4")]
     [InlineData("level5", "level5")]
     [InlineData("level6", "level6")]
-    [InlineData("level7", "level8")]
-    [InlineData("level8", "level9")]
-    [InlineData("level9", "level10")]
+    [InlineData("level7", "level7")]
+    [InlineData("level8", "level8")]
+    [InlineData("level9", "level9")]
     [InlineData("level10", "level10")]
     public void LevelButtonLoadsItsSceneBehindTheLoadingScreen(string tag, string scene)
     {
@@ -182,11 +182,13 @@ public class JobTests
     }
 
     [Fact]
-    public void BannerIsShownAtTheTop()
+    public void BannerIsShownAtTheTopInPlaceOfTheLastOne()
     {
         Start();
         Assert.Equal(new[] { "AdMob banner 320x50 at Top [sample-BannerId]: loaded", "AdMob banner 320x50 at Top [sample-BannerId]: shown" },
             Run("AdsManagerLhr ShowBannerAtTop"));
+        Assert.Equal(new[] { "AdMob banner 320x50 at Top [sample-BannerId]: destroyed", "AdMob banner 320x50 at Bottom [sample-BannerId]: loaded",
+            "AdMob banner 320x50 at Bottom [sample-BannerId]: shown" }, Run("AdsManagerLhr ShowBannerAtBottom"));
     }
 
     [Theory]
@@ -267,4 +269,9 @@ public class JobTests
     [Fact]
     public void ReloadPlaysTheClickOnce() =>
         Assert.Equal(new[] { "clip played: clik at volume 0.1" }, Reload<soundss>(gun => gun.clik = new AudioClip { name = "clik" }));
+
+    [Fact]
+    public void ReloadPlaysBothTheAnimationAndTheClick() =>
+        Assert.Equal(new[] { "animation played: Reload", "clip played: clik at volume 0.1" },
+            Reload<anims>(gun => gun.gameObject.AddComponent<soundss>().clik = new AudioClip { name = "clik" }));
 }
