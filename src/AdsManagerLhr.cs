@@ -298,8 +298,7 @@ public class AdsManagerLhr : MonoBehaviour
     }
     public void LoadInterstitial(string id)
     {
-        string unitId = id;
-        interstitial = new InterstitialAd(unitId);
+        interstitial = new InterstitialAd(id);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
     }
