@@ -8,14 +8,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of shared/JOBS.md, played as the start plays them: the menu scene it builds, its frames and
+/// What the scripts do, played as the start plays them: the menu scene it builds, its frames and
 /// the player's input lines; each test reads what the player would see or hear.
 /// </summary>
-public class JobTests
+public class ScriptTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests() => Console.SetOut(output);
+    public ScriptTests() => Console.SetOut(output);
 
     /// <summary>Starts the menu scene with the named inspector ids left empty.</summary>
     string[] Start(params string[] emptyIds)
